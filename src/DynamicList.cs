@@ -1,0 +1,73 @@
+using System;
+using System.Collections.Generic;
+using System.Dynamic;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+
+namespace TData
+{
+    /// <summary>
+    /// List of dynamic rows that can be written out as JSON text, with every value written as a
+    /// string.
+    /// </summary>
+    public class DynamicList : List<dynamic>
+    {
+        public string ToJson()
+        {
+            // An empty list yields an empty string, not "[]".
+            if (this.Count == 0)
+            {
+                return "";
+            }
+
+            var result = new StringBuilder();
+
+            result.Append("[");
+            foreach (var item in this)
+            {
+
+                var ointem = new StringBuilder();
+
+                ointem.Append("{");
+
+                // Each item must be an ExpandoObject, or this conversion throws at run time.
+                ExpandoObject asDict = item;
+                var asList = asDict.ToList();
+
+                foreach (var pair in asList)
+                {
+                    if (pair.Value != null && pair.Value.GetType() == typeof(byte[]))
+                    {
+                        var val = pair.Value as byte[];
+                        ointem.AppendFormat("\"{0}\":\"{1}\",", pair.Key, FormatBytes(val));
+                    }
+                    else { 
+                        // A null value is written as an empty string.
+                        ointem.AppendFormat("\"{0}\":\"{1}\",", pair.Key, pair.Value);
+                    }
+                }
+                // Swaps the trailing comma after the last member for the closing brace.
+                var intem = Regex.Replace(ointem.ToString(), ",$", "},");
+                result.Append(intem);
+            }
+            // Swaps the trailing comma after the last row for the closing bracket.
+            var name = Regex.Replace(result.ToString(), ",$", "]");
+            return name;
+        }
+
+        /// <summary>
+        /// Writes bytes as uppercase hex, so {1, 171} becomes "0x01AB".
+        /// </summary>
+        private string FormatBytes(byte[] val)
+        {
+            if (val == null) return string.Empty;
+
+            var result = new StringBuilder();
+            result.Append("0x");
+            result.Append(BitConverter.ToString(val).Replace("-", ""));
+
+            return result.ToString();
+        }
+    }
+}
