@@ -40,20 +40,37 @@ namespace TData
                     if (pair.Value != null && pair.Value.GetType() == typeof(byte[]))
                     {
                         var val = pair.Value as byte[];
-                        ointem.AppendFormat("\"{0}\":\"{1}\",", pair.Key, FormatBytes(val));
+                        ointem.AppendFormat("\"{0}\":\"{1}\",", Escape(pair.Key), FormatBytes(val));
                     }
                     else { 
                         // A null value is written as an empty string.
-                        ointem.AppendFormat("\"{0}\":\"{1}\",", pair.Key, pair.Value);
+                        ointem.AppendFormat("\"{0}\":\"{1}\",", Escape(pair.Key), Escape(pair.Value));
                     }
                 }
-                // Swaps the trailing comma after the last member for the closing brace.
-                var intem = Regex.Replace(ointem.ToString(), ",$", "},");
+                // Drops the trailing comma after the last member, if any, and closes the row.
+                var intem = Regex.Replace(ointem.ToString(), ",$", "") + "},";
                 result.Append(intem);
             }
             // Swaps the trailing comma after the last row for the closing bracket.
             var name = Regex.Replace(result.ToString(), ",$", "]");
             return name;
+        }
+
+        /// <summary>
+        /// Writes a value as it would be formatted, escaping the quote, backslash and control
+        /// characters that a JSON string cannot hold as they are.
+        /// </summary>
+        private static string Escape(object value)
+        {
+            var result = new StringBuilder();
+            foreach (var c in string.Format("{0}", value))
+            {
+                if (c == '"' || c == '\\') result.Append('\\').Append(c);
+                else if (c < ' ') result.AppendFormat("\\u{0:x4}", (int)c);
+                else result.Append(c);
+            }
+
+            return result.ToString();
         }
 
         /// <summary>

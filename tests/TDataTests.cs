@@ -34,6 +34,8 @@ namespace TData
 
             Assert.Equal("[{\"Id\":\"1\",\"Name\":\"Ann\",\"Pic\":\"0x01AB\",\"Note\":\"\"},"
                 + "{\"Id\":\"2\",\"Name\":\"Bob\",\"Pic\":\"0x\",\"Note\":\"x\"}]", list.ToJson());
+            Assert.Equal("[{\"Id\":\"3\",\"Name\":\"a\\\"b\\\\c\\u000ad\",\"Pic\":\"\",\"Note\":\"\"}]",
+                new DynamicList { Row(3, "a\"b\\c\nd", null, null) }.ToJson());
             Assert.Equal("", new DynamicList().ToJson());
             Assert.Throws<RuntimeBinderException>(() => new DynamicList { new { Id = 1 } }.ToJson());
         }
