@@ -27,9 +27,9 @@ namespace TData
             foreach (var item in this)
             {
 
-                var ointem = new StringBuilder();
+                var rowJson = new StringBuilder();
 
-                ointem.Append("{");
+                rowJson.Append("{");
 
                 // Each item must be an ExpandoObject, or this conversion throws at run time.
                 ExpandoObject asDict = item;
@@ -40,15 +40,15 @@ namespace TData
                     if (pair.Value != null && pair.Value.GetType() == typeof(byte[]))
                     {
                         var val = pair.Value as byte[];
-                        ointem.AppendFormat("\"{0}\":\"{1}\",", Escape(pair.Key), FormatBytes(val));
+                        rowJson.AppendFormat("\"{0}\":\"{1}\",", Escape(pair.Key), FormatBytes(val));
                     }
                     else { 
                         // A null value is written as an empty string.
-                        ointem.AppendFormat("\"{0}\":\"{1}\",", Escape(pair.Key), Escape(pair.Value));
+                        rowJson.AppendFormat("\"{0}\":\"{1}\",", Escape(pair.Key), Escape(pair.Value));
                     }
                 }
                 // Drops the trailing comma after the last member, if any, and closes the row.
-                var intem = Regex.Replace(ointem.ToString(), ",$", "") + "},";
+                var intem = Regex.Replace(rowJson.ToString(), ",$", "") + "},";
                 result.Append(intem);
             }
             // Swaps the trailing comma after the last row for the closing bracket.
