@@ -48,12 +48,10 @@ namespace TData
                     }
                 }
                 // Drops the trailing comma after the last member, if any, and closes the row.
-                var intem = Regex.Replace(rowJson.ToString(), ",$", "") + "},";
-                result.Append(intem);
+                result.Append(Regex.Replace(rowJson.ToString(), ",$", "") + "},");
             }
             // Swaps the trailing comma after the last row for the closing bracket.
-            var name = Regex.Replace(result.ToString(), ",$", "]");
-            return name;
+            return Regex.Replace(result.ToString(), ",$", "]");
         }
 
         /// <summary>
